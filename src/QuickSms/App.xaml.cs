@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Navigation;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
+using QuickSMS;
 
 namespace QuickSms
 {
@@ -50,6 +51,14 @@ namespace QuickSms
                 PhoneApplicationService.Current.UserIdleDetectionMode = IdleDetectionMode.Disabled;
             }
 
+            // An absent "AppStatus" key reads back as default(AppStatus), which is FirstLoad, so a
+            // fresh install seeds the sample entry here. The status is set to Loaded only after
+            // the seed is saved.
+            if (DataManager.CheckApplicationStatus() == AppStatus.FirstLoad)
+            {
+                DataManager.InitApplicationData();
+                DataManager.SetApplicationStatus(AppStatus.Loaded);
+            }
         }
 
         // Code to execute when the application is launching (eg, from Start)
@@ -62,6 +71,9 @@ namespace QuickSms
         // This code will not execute when the application is first launched
         private void Application_Activated(object sender, ActivatedEventArgs e)
         {
+            // Reloads the items from storage into the existing collection, so bindings that hold
+            // the Items instance stay attached.
+            ViewModel.LoadData();
         }
 
         // Code to execute when the application is deactivated (sent to background)

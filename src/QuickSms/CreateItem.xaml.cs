@@ -7,6 +7,7 @@ using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
 using Microsoft.Phone.Tasks;
 using QuickSMS.ViewModels;
+using QuickSms;
 
 namespace QuickSMS
 {

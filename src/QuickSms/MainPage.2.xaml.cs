@@ -5,20 +5,13 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
+using QuickSMS;
 using QuickSMS.ViewModels;
 
-namespace QuickSMS
+namespace QuickSms
 {
     public partial class MainPage : PhoneApplicationPage
     {
-        // Constructor
-        public MainPage()
-        {
-            InitializeComponent();
-            this.DataContext = App.ViewModel;
-            Loaded += new RoutedEventHandler(MainPage_Loaded);
-        }
-
         void MainPage_Loaded(object sender, RoutedEventArgs e)
         {
         }

@@ -18,6 +18,8 @@ namespace QuickSms
         public MainPage()
         {
             InitializeComponent();
+            this.DataContext = App.ViewModel;
+            Loaded += new RoutedEventHandler(MainPage_Loaded);
 
             // Tiles use this reference to navigate and to refresh the grid, so it has to be set
             // before any QuickControl is created.

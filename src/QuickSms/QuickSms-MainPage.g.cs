@@ -40,6 +40,8 @@ namespace QuickSms {
         
         internal Microsoft.Phone.Controls.WrapPanel wrapPanelQuickControls;
         
+        internal System.Windows.Controls.ListBox FirstListBox;
+        
         private bool _contentLoaded;
         
         /// <summary>
@@ -58,6 +60,7 @@ namespace QuickSms {
             this.imgBackground = ((System.Windows.Controls.Image)(this.FindName("imgBackground")));
             this.ContentPanel = ((System.Windows.Controls.Grid)(this.FindName("ContentPanel")));
             this.wrapPanelQuickControls = ((Microsoft.Phone.Controls.WrapPanel)(this.FindName("wrapPanelQuickControls")));
+            this.FirstListBox = ((System.Windows.Controls.ListBox)(this.FindName("FirstListBox")));
         }
     }
 }

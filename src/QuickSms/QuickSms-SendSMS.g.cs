@@ -25,20 +25,24 @@ using Microsoft.Phone.Controls.Primitives;
 using Microsoft.Phone.Shell;
 
 
-namespace QuickSms {
-    public partial class MainPage : Microsoft.Phone.Controls.PhoneApplicationPage {
-        
-        internal Microsoft.Phone.Shell.ApplicationBarMenuItem appMenuItemAbout;
-        
-        internal Microsoft.Phone.Shell.ApplicationBarIconButton appBtnAdd;
+namespace QuickSMS {
+    public partial class SendSMS : Microsoft.Phone.Controls.PhoneApplicationPage {
         
         internal System.Windows.Controls.Grid LayoutRoot;
         
-        internal System.Windows.Controls.Image imgBackground;
+        internal System.Windows.Controls.StackPanel TitlePanel;
+        
+        internal System.Windows.Controls.TextBlock ApplicationTitle;
+        
+        internal System.Windows.Controls.TextBlock PageTitle;
         
         internal System.Windows.Controls.Grid ContentPanel;
         
-        internal Microsoft.Phone.Controls.WrapPanel wrapPanelQuickControls;
+        internal System.Windows.Controls.TextBox textBox1;
+        
+        internal System.Windows.Controls.TextBox textBox2;
+        
+        internal System.Windows.Controls.Button button1;
         
         private bool _contentLoaded;
         
@@ -51,13 +55,15 @@ namespace QuickSms {
                 return;
             }
             _contentLoaded = true;
-            System.Windows.Application.LoadComponent(this, new System.Uri("/QuickSms;component/MainPage.xaml", System.UriKind.Relative));
-            this.appMenuItemAbout = ((Microsoft.Phone.Shell.ApplicationBarMenuItem)(this.FindName("appMenuItemAbout")));
-            this.appBtnAdd = ((Microsoft.Phone.Shell.ApplicationBarIconButton)(this.FindName("appBtnAdd")));
+            System.Windows.Application.LoadComponent(this, new System.Uri("/QuickSms;component/SendSMS.xaml", System.UriKind.Relative));
             this.LayoutRoot = ((System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
-            this.imgBackground = ((System.Windows.Controls.Image)(this.FindName("imgBackground")));
+            this.TitlePanel = ((System.Windows.Controls.StackPanel)(this.FindName("TitlePanel")));
+            this.ApplicationTitle = ((System.Windows.Controls.TextBlock)(this.FindName("ApplicationTitle")));
+            this.PageTitle = ((System.Windows.Controls.TextBlock)(this.FindName("PageTitle")));
             this.ContentPanel = ((System.Windows.Controls.Grid)(this.FindName("ContentPanel")));
-            this.wrapPanelQuickControls = ((Microsoft.Phone.Controls.WrapPanel)(this.FindName("wrapPanelQuickControls")));
+            this.textBox1 = ((System.Windows.Controls.TextBox)(this.FindName("textBox1")));
+            this.textBox2 = ((System.Windows.Controls.TextBox)(this.FindName("textBox2")));
+            this.button1 = ((System.Windows.Controls.Button)(this.FindName("button1")));
         }
     }
 }

@@ -26,7 +26,15 @@ using Microsoft.Phone.Shell;
 
 
 namespace QuickSms {
-    public partial class App : System.Windows.Application {
+    public partial class IconControl : System.Windows.Controls.UserControl {
+        
+        internal System.Windows.Media.Animation.Storyboard StoryboardOnTap;
+        
+        internal System.Windows.Controls.UserControl userControl;
+        
+        internal System.Windows.Controls.Grid LayoutRoot;
+        
+        internal System.Windows.Controls.Image imgIcon;
         
         private bool _contentLoaded;
         
@@ -39,7 +47,11 @@ namespace QuickSms {
                 return;
             }
             _contentLoaded = true;
-            System.Windows.Application.LoadComponent(this, new System.Uri("/QuickSms;component/App.xaml", System.UriKind.Relative));
+            System.Windows.Application.LoadComponent(this, new System.Uri("/QuickSms;component/IconControl.xaml", System.UriKind.Relative));
+            this.StoryboardOnTap = ((System.Windows.Media.Animation.Storyboard)(this.FindName("StoryboardOnTap")));
+            this.userControl = ((System.Windows.Controls.UserControl)(this.FindName("userControl")));
+            this.LayoutRoot = ((System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
+            this.imgIcon = ((System.Windows.Controls.Image)(this.FindName("imgIcon")));
         }
     }
 }

@@ -25,14 +25,28 @@ using Microsoft.Phone.Controls.Primitives;
 using Microsoft.Phone.Shell;
 
 
-namespace QuickSms {
-    public partial class HowToPage : Microsoft.Phone.Controls.PhoneApplicationPage {
+namespace QuickSMS {
+    public partial class CreateItem : Microsoft.Phone.Controls.PhoneApplicationPage {
         
         internal System.Windows.Controls.Grid LayoutRoot;
         
-        internal System.Windows.Controls.Image imgBackground;
+        internal System.Windows.Controls.StackPanel TitlePanel;
+        
+        internal System.Windows.Controls.TextBlock ApplicationTitle;
+        
+        internal System.Windows.Controls.TextBox PageTitle;
         
         internal System.Windows.Controls.Grid ContentPanel;
+        
+        internal System.Windows.Controls.TextBlock textBlock1;
+        
+        internal System.Windows.Controls.TextBox textBox1;
+        
+        internal System.Windows.Controls.Button button1;
+        
+        internal System.Windows.Controls.TextBlock textBlock2;
+        
+        internal System.Windows.Controls.TextBox textBox2;
         
         private bool _contentLoaded;
         
@@ -45,10 +59,17 @@ namespace QuickSms {
                 return;
             }
             _contentLoaded = true;
-            System.Windows.Application.LoadComponent(this, new System.Uri("/QuickSms;component/HowToPage.xaml", System.UriKind.Relative));
+            System.Windows.Application.LoadComponent(this, new System.Uri("/QuickSms;component/CreateItem.xaml", System.UriKind.Relative));
             this.LayoutRoot = ((System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
-            this.imgBackground = ((System.Windows.Controls.Image)(this.FindName("imgBackground")));
+            this.TitlePanel = ((System.Windows.Controls.StackPanel)(this.FindName("TitlePanel")));
+            this.ApplicationTitle = ((System.Windows.Controls.TextBlock)(this.FindName("ApplicationTitle")));
+            this.PageTitle = ((System.Windows.Controls.TextBox)(this.FindName("PageTitle")));
             this.ContentPanel = ((System.Windows.Controls.Grid)(this.FindName("ContentPanel")));
+            this.textBlock1 = ((System.Windows.Controls.TextBlock)(this.FindName("textBlock1")));
+            this.textBox1 = ((System.Windows.Controls.TextBox)(this.FindName("textBox1")));
+            this.button1 = ((System.Windows.Controls.Button)(this.FindName("button1")));
+            this.textBlock2 = ((System.Windows.Controls.TextBlock)(this.FindName("textBlock2")));
+            this.textBox2 = ((System.Windows.Controls.TextBox)(this.FindName("textBox2")));
         }
     }
 }

@@ -20,26 +20,19 @@ using System.Windows.Ink;
 using System.Windows.Markup;
 using System.Windows.Media.Animation;
 using System.Windows.Resources;
-using Coding4Fun.Phone.Controls;
 using Microsoft.Phone.Controls;
+using Microsoft.Phone.Controls.Primitives;
 using Microsoft.Phone.Shell;
-using Microsoft.Phone.Tasks;
 
 
 namespace QuickSms {
-    public partial class QuickControl : System.Windows.Controls.UserControl {
+    public partial class IconPickerPage : System.Windows.Controls.UserControl {
         
         internal System.Windows.Controls.Grid LayoutRoot;
         
-        internal Coding4Fun.Phone.Controls.Tile tile;
+        internal System.Windows.Controls.Image imgBackground;
         
-        internal Microsoft.Phone.Controls.MenuItem menuPin;
-        
-        internal Microsoft.Phone.Controls.MenuItem menuEdit;
-        
-        internal Microsoft.Phone.Controls.MenuItem menuDelete;
-        
-        internal System.Windows.Controls.Image imgTile;
+        internal Microsoft.Phone.Controls.WrapPanel wrapPanelIconControls;
         
         private bool _contentLoaded;
         
@@ -52,13 +45,10 @@ namespace QuickSms {
                 return;
             }
             _contentLoaded = true;
-            System.Windows.Application.LoadComponent(this, new System.Uri("/QuickSms;component/QuickControl.xaml", System.UriKind.Relative));
+            System.Windows.Application.LoadComponent(this, new System.Uri("/QuickSms;component/IconPickerPage.xaml", System.UriKind.Relative));
             this.LayoutRoot = ((System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
-            this.tile = ((Coding4Fun.Phone.Controls.Tile)(this.FindName("tile")));
-            this.menuPin = ((Microsoft.Phone.Controls.MenuItem)(this.FindName("menuPin")));
-            this.menuEdit = ((Microsoft.Phone.Controls.MenuItem)(this.FindName("menuEdit")));
-            this.menuDelete = ((Microsoft.Phone.Controls.MenuItem)(this.FindName("menuDelete")));
-            this.imgTile = ((System.Windows.Controls.Image)(this.FindName("imgTile")));
+            this.imgBackground = ((System.Windows.Controls.Image)(this.FindName("imgBackground")));
+            this.wrapPanelIconControls = ((Microsoft.Phone.Controls.WrapPanel)(this.FindName("wrapPanelIconControls")));
         }
     }
 }
