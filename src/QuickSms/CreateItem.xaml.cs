@@ -27,13 +27,16 @@ namespace QuickSMS
         }
 
         /// <summary>
-        /// Called when the chooser closes. On cancel the result fields may be empty and then
-        /// overwrite the title and number.
+        /// Called when the chooser closes. Only a picked contact fills the title and number; a
+        /// cancelled pick leaves them as they were.
         /// </summary>
         void task_Completed(object sender, PhoneNumberResult e)
         {
-            PageTitle.Text = e.DisplayName;
-            textBox1.Text = e.PhoneNumber;
+            if (e.TaskResult == TaskResult.OK)
+            {
+                PageTitle.Text = e.DisplayName;
+                textBox1.Text = e.PhoneNumber;
+            }
         }
 
         private void ApplicationBarIconButton_Click(object sender, EventArgs e)

@@ -270,7 +270,7 @@ namespace QuickSms
         public static void DeleteTile(int tileID)
         {
             //delete the tile
-            ShellTile tile = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().Contains("TileID=" + tileID));
+            ShellTile tile = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().EndsWith("TileID=" + tileID));
             // No pinned tile for the id means there is nothing to delete.
             if (tile != null)
             {
@@ -281,7 +281,7 @@ namespace QuickSms
         public static void UpdateTile(QuickControlInfo info)
         {
             //find the tile
-            ShellTile tile = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().Contains("TileID=" + info.id));
+            ShellTile tile = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().EndsWith("TileID=" + info.id));
             // Only pinned tiles are updated; unpinned items just change in storage.
             if (tile != null)
             {

@@ -76,9 +76,9 @@ namespace QuickSms
         {
             MenuItem theSender = (MenuItem)sender;
 
-            // A tile counts as pinned when its navigation URI contains "TileID=" plus this id.
-            // This is a substring match, so an id of 1 also matches a pinned "TileID=12".
-            ShellTile theTile = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().Contains("TileID=" + info.id));
+            // A tile counts as pinned when its navigation URI ends with "TileID=" plus this id, so
+            // an id of 1 does not match a pinned "TileID=12".
+            ShellTile theTile = ShellTile.ActiveTiles.FirstOrDefault(x => x.NavigationUri.ToString().EndsWith("TileID=" + info.id));
 
             if (theTile != null)
                 theSender.IsEnabled = false;
