@@ -70,14 +70,15 @@ namespace WindowsPhone
         private static void Do(string line)
         {
             string[] words = line.Split(' ', 3);
-            var open = menu;
             menu = null;
-            int n = words.Length > 1 && int.TryParse(words[1], out n) && n >= 1 && n <= touches.Count ? n : 0;
+            int.TryParse(words.Length > 1 ? words[1] : "", out int n);
+            if (n > touches.Count)
+                n = 0;
             if (words[0] == "back")
                 Back();
             else if (words[0] == "pick" && task is PhoneNumberChooserTask && line.LastIndexOf(' ') > 4)
                 Return(new PhoneNumberResult { TaskResult = TaskResult.OK, DisplayName = line.Substring(5, line.LastIndexOf(' ') - 5), PhoneNumber = line.Substring(line.LastIndexOf(' ') + 1) });
-            else if (n == 0)
+            else if (n < 1)
                 Console.WriteLine("? tap N, hold N, type N TEXT, back, ok, cancel, pick NAME NUMBER, quit");
             else if (words[0] == "tap")
                 touches[n - 1].Tap();
