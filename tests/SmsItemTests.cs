@@ -56,7 +56,7 @@ back
 back
 back");
             InOrder(first, "== Messaging ==\nTo: 42\nBody: See you", "== /SendSMS.xaml?", "Bo\n[1] box: \n[2] box: 42",
-                "== Start ==", "[2] tile: Gym, TileIcons/428.png, /MainPage.xaml?TileID=8");
+                "[17] item: 中国移动余额查询 / 10086\n[18] item: Bo / 42\n[19] app bar: add", "== Start ==", "[2] tile: Gym, TileIcons/428.png, /MainPage.xaml?TileID=8");
 
             string later = phone.Run("back");
             InOrder(later, "[15] tile: Gym", "[17] item: 中国移动余额查询 / 10086\n[18] item: Bo / 42",
