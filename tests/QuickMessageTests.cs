@@ -50,29 +50,34 @@ tap 5
 tap 20
 tap 7
 ok
-tap 15");
+tap 15
+back
+back");
             InOrder(screens, "== /AddControlPage.xaml ==", "== Contacts ==", "[2] box: Ann Lee", "[2] box: \n", "[2] box: Bob",
                 "[7] image: SmallIcons/111.png", "== /AddControlPage.xaml ==", "[7] app bar: save",
                 "[7] image: SmallIcons/111.png", "[6] image: SmallIcons/3.png", "Quick message added.",
                 "[15] tile: Gym\n[16] image: TileIcons/3.png", "== Messaging ==\nTo: 777\nBody: At the gym.");
+            Assert.StartsWith("== Start ==", Last(screens));
         }
 
         [Fact]
         public void EditShowsTheFields_SaveChangesTheTileAndItsPinnedTile()
         {
-            string screens = phone.Run("hold 1\ntap 19\nhold 1\ntap 20\ntype 1 Meeting\ntype 4 In a meeting.\ntap 7\nok\ntap 1\nback\nback\nback\nback");
+            string screens = phone.Run("hold 1\ntap 19\nhold 1\ntap 20\ntype 1 Meeting\ntype 4 In a meeting.\ntap 7\nok\ntap 1\nback\nback");
             InOrder(screens, "== /EditControlPage.xaml?TileID=1 ==", "[1] box: 在开会", "[4] box: I am in a meeting now. Call you back later.",
                 "[6] image: SmallIcons/288.png", "Quick message saved.", "[1] tile: Meeting", "Body: In a meeting.",
                 "== Start ==", "tile: Meeting, TileIcons/288.png, /MainPage.xaml?TileID=1");
+            Assert.StartsWith("== Start ==", Last(screens));
         }
 
         [Fact]
         public void DeleteRemovesTheTileAndItsPinnedTile_TheEditPageAsksFirst()
         {
-            string screens = phone.Run("hold 1\ntap 19\nhold 1\ntap 21\nhold 1\ntap 18\ntap 8\ncancel\ntap 8\nok\nback\nback\nback");
+            string screens = phone.Run("hold 1\ntap 19\nhold 1\ntap 21\nhold 1\ntap 18\ntap 8\ncancel\ntap 8\nok\nback");
             InOrder(screens, "menu: delete", "== /MainPage.xaml ==\n[1] tile: 会迟到", "== /EditControlPage.xaml?TileID=2 ==",
                 "Are you sure to delete this message?", "== /EditControlPage.xaml?TileID=2 ==", "Are you sure to delete this message?",
-                "== /MainPage.xaml ==\n[1] tile: 出来午餐", "== Start ==\n[1] app: /MainPage.xaml\n\n");
+                "== /MainPage.xaml ==\n[1] tile: 出来午餐");
+            Assert.StartsWith("== Start ==\n[1] app: /MainPage.xaml\n\n", Last(screens));
         }
 
         [Fact]
@@ -86,7 +91,7 @@ tap 15");
         [Fact]
         public void APinnedTileOpensItsMessageAtOnce_BackShowsTheMainPage()
         {
-            string screens = phone.Run("hold 13\ntap 19\nback\ntap 2\nback");
+            string screens = phone.Run("hold 13\ntap 19\nback\ntap 2\nback\ntap 18\nback");
             InOrder(screens, "== Start ==", "== Messaging ==\nTo: \nBody: Up for some beers tonight? ;-)");
             Assert.StartsWith("== /MainPage.xaml?TileID=7 ==\n[1] tile: 在开会", Last(screens));
         }

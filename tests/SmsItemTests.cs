@@ -23,12 +23,13 @@ namespace QuickSms.Tests
         [Fact]
         public void CreateFillsTheContactFromTheChooser_SaveAddsTheItem_CancelAddsNothing()
         {
-            string screens = phone.Run("tap 17\ntap 3\npick Carl Jung 12345\ntap 3\nback\ntype 4 hi\ntap 5\ntap 18\ntype 1 Nobody\ntap 6");
+            string screens = phone.Run("tap 17\ntap 3\npick Carl Jung 12345\ntap 3\nback\ntype 4 hi\ntap 5\ntap 18\ntype 1 Nobody\ntap 6\nback");
             InOrder(screens, "== /CreateItem.xaml ==", "== Contacts ==", "[1] box: Carl Jung\n号码\n[2] box: 12345",
                 "== Contacts ==", "[1] box: Carl Jung\n号码\n[2] box: 12345", "[4] box: hi",
-                "[15] item: 中国移动余额查询 / 10086\n[16] item: Carl Jung / 12345", "[1] box: Nobody");
-            Assert.Contains("[16] item: Carl Jung / 12345\n[17] app bar: add", Last(screens));
-            Assert.DoesNotContain("Nobody", Last(screens));
+                "[15] item: 中国移动余额查询 / 10086\n[16] item: Carl Jung / 12345", "[1] box: Nobody",
+                "[16] item: Carl Jung / 12345\n[17] app bar: add");
+            Assert.DoesNotContain("item: Nobody", screens);
+            Assert.StartsWith("== Start ==", Last(screens));
         }
 
         [Fact]

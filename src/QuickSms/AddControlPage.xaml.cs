@@ -127,7 +127,8 @@ namespace QuickSms
             // Assigns the list to settings; the write to disk happens with a later settings Save.
             Helper.SetQuickControlInfoList(Helper.quickControlInfoList);
             MessageBox.Show("Quick message added.");
-            NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative)); 
+            Helper.MainPage.UpdateGridControls();
+            NavigationService.GoBack();
         }
 
         private void appBtnClose_Click(object sender, EventArgs e)

@@ -57,9 +57,9 @@ namespace QuickSMS
             PhoneApplicationFrame currentPageFrame =
                                        (Application.Current.RootVisual as PhoneApplicationFrame);
 
-            // Navigates forward to a new main page instead of going back, so this page stays on
-            // the back stack.
-            currentPageFrame.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
+            // Goes back to the main page, whose list shows the shared collection, so this page
+            // leaves the back stack.
+            currentPageFrame.GoBack();
         }
 
         private void ApplicationBarIconButton_Click_1(object sender, EventArgs e)
@@ -67,7 +67,7 @@ namespace QuickSMS
             PhoneApplicationFrame currentPageFrame =
                         (Application.Current.RootVisual as PhoneApplicationFrame);
 
-            currentPageFrame.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
+            currentPageFrame.GoBack();
         }
     }
 }

@@ -181,7 +181,8 @@ namespace QuickSms
             // Only assigns the list to the settings store; it is not saved to disk here.
             Helper.SetQuickControlInfoList(Helper.quickControlInfoList);
             MessageBox.Show("Quick message saved.");
-            NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
+            Helper.MainPage.UpdateGridControls();
+            NavigationService.GoBack();
         }
 
         private void appBtnDelete_Click(object sender, EventArgs e)
@@ -202,7 +203,8 @@ namespace QuickSms
                     }
                 }
                 Helper.SetQuickControlInfoList(Helper.quickControlInfoList);
-                NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
+                Helper.MainPage.UpdateGridControls();
+                NavigationService.GoBack();
             }
         }
     }

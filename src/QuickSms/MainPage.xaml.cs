@@ -50,10 +50,10 @@ namespace QuickSms
                 // id with no stored info, is swallowed, and the page just shows the grid.
                 int infoID = int.Parse(NavigationContext.QueryString["TileID"]);
                 
-                // Returning from the SMS composer navigates back to this page with the same
-                // TileID, so the flag makes only every other arrival open the composer. Without
-                // it, the composer would reopen every time it was closed.
-                if (!isFromQuickSmsTask)
+                // Returning from the SMS composer or another page comes back to this page with the
+                // same TileID, so only a new arrival opens the composer. Without it, the composer
+                // would reopen every time it was closed.
+                if (!isFromQuickSmsTask && e.NavigationMode == NavigationMode.New)
                 {
                     var info = new QuickControlInfo();
 

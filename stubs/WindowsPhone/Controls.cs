@@ -42,7 +42,7 @@ namespace System.Windows.Controls
 
         protected virtual void OnNavigatedTo(NavigationEventArgs e) { }
 
-        internal void NavigatedTo() => OnNavigatedTo(new NavigationEventArgs(Source));
+        internal void NavigatedTo(NavigationMode mode) => OnNavigatedTo(new NavigationEventArgs(Source, mode));
     }
 
     public class Button : ContentControl

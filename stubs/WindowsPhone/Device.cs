@@ -14,6 +14,7 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
+using System.Windows.Navigation;
 using Coding4Fun.Phone.Controls;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
@@ -137,7 +138,7 @@ namespace WindowsPhone
             (task as PhoneNumberChooserTask)?.Complete(result);
             task = null;
             PhoneApplicationService.Current.RaiseActivated();
-            ((PhoneApplicationPage)frame.Content).NavigatedTo();
+            ((PhoneApplicationPage)frame.Content).NavigatedTo(NavigationMode.Back);
         }
 
         internal static MessageBoxResult Ask(string caption, string text, MessageBoxButton button)

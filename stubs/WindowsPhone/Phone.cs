@@ -47,24 +47,24 @@ namespace Microsoft.Phone.Controls
                 if (pair.Contains('='))
                     page.NavigationContext.QueryString[pair.Split('=')[0]] = Uri.UnescapeDataString(pair.Split('=', 2)[1]);
             Pages.Add(page);
-            Show();
+            Show(NavigationMode.New);
             return true;
         }
 
         public void GoBack()
         {
             Pages.RemoveAt(Pages.Count - 1);
-            Show();
+            Show(NavigationMode.Back);
         }
 
         internal bool CanGoBack => Pages.Count > 1;
 
-        private void Show()
+        private void Show(NavigationMode mode)
         {
             var page = Pages.Last();
             Content = page;
-            Navigated?.Invoke(this, new NavigationEventArgs(page.Source));
-            page.NavigatedTo();
+            Navigated?.Invoke(this, new NavigationEventArgs(page.Source, mode));
+            page.NavigatedTo(mode);
             page.RaiseLoaded();
         }
     }

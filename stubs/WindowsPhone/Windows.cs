@@ -165,14 +165,19 @@ namespace System.Windows.Media.Animation
 
 namespace System.Windows.Navigation
 {
+    public enum NavigationMode { New, Back }
+
     public class NavigationEventArgs : EventArgs
     {
-        public NavigationEventArgs(Uri uri)
+        public NavigationEventArgs(Uri uri, NavigationMode mode)
         {
             Uri = uri;
+            NavigationMode = mode;
         }
 
         public Uri Uri { get; }
+
+        public NavigationMode NavigationMode { get; }
     }
 
     public class NavigationFailedEventArgs : EventArgs { }
