@@ -29,8 +29,9 @@ namespace QuickSms.Tests
             string commands = "";
             for (int id = 8; id <= 12; id++)
                 commands += $"tap {16 + 2 * (id - 8)}\ntype 1 T{id}\ntype 4 m{id}\ntap 7\nok\n";
-            string screens = phone.Run(commands + "hold 23\ntap 29\nhold 1\ntap 31\n" + string.Concat(System.Linq.Enumerable.Repeat("back\n", 11)));
-            InOrder(screens, "[23] tile: T12", "[29] menu: pin to start\n", "[29] menu: pin to start\n", "== /MainPage.xaml ==\n[1] tile: 会迟到",
+            string screens = phone.Run(commands + "hold 23\ntap 29\nhold 1\ntap 30\ntap 7\nok\nhold 1\ntap 31\nback");
+            InOrder(screens, "[23] tile: T12", "[29] menu: pin to start\n", "[29] menu: pin to start\n", "Quick message saved.",
+                "== /MainPage.xaml ==\n[1] tile: 会迟到",
                 "== Start ==", "[2] tile: T12, TileIcons/428.png, /MainPage.xaml?TileID=12");
         }
 
