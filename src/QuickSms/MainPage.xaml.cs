@@ -14,7 +14,6 @@ namespace QuickSms
 {
     public partial class MainPage : PhoneApplicationPage
     {
-        bool isFromQuickSmsTask = false;
         public MainPage()
         {
             InitializeComponent();
@@ -51,9 +50,9 @@ namespace QuickSms
                 int infoID = int.Parse(NavigationContext.QueryString["TileID"]);
                 
                 // Returning from the SMS composer or another page comes back to this page with the
-                // same TileID, so only a new arrival opens the composer. Without it, the composer
-                // would reopen every time it was closed.
-                if (!isFromQuickSmsTask && e.NavigationMode == NavigationMode.New)
+                // same TileID, so only a new arrival opens the composer; otherwise it would reopen
+                // every time it was closed.
+                if (e.NavigationMode == NavigationMode.New)
                 {
                     var info = new QuickControlInfo();
 
@@ -66,11 +65,8 @@ namespace QuickSms
 
                     smsTask.Body = info.message;
 
-                    isFromQuickSmsTask = true;
                     smsTask.Show();
                 }
-                else
-                    isFromQuickSmsTask = false;
             }
             catch (Exception)
             { }
